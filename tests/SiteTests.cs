@@ -28,7 +28,7 @@ public class SiteFixture : IDisposable
         }
     }
 
-    static int FreePort()
+    public static int FreePort()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
