@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -94,12 +95,9 @@ public class SiteTests : IClassFixture<SiteFixture>
     {
         string page = Get("Search.aspx");
         Func<string, string> hidden = name => WebUtility.HtmlDecode(Regex.Match(page, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
-        HttpResponseMessage response = client.PostAsync("Search.aspx", new FormUrlEncodedContent(new[] {
-            new System.Collections.Generic.KeyValuePair<string, string>("__VIEWSTATE", hidden("__VIEWSTATE")),
-            new System.Collections.Generic.KeyValuePair<string, string>("__EVENTVALIDATION", hidden("__EVENTVALIDATION")),
-            new System.Collections.Generic.KeyValuePair<string, string>("__EVENTTARGET", "ButtonSearch"),
-            new System.Collections.Generic.KeyValuePair<string, string>("Textbox1", "中文 分词"),
-            new System.Collections.Generic.KeyValuePair<string, string>("Button1", "搜索") })).Result;
+        HttpResponseMessage response = client.PostAsync("Search.aspx", new FormUrlEncodedContent(new Dictionary<string, string> {
+            { "__VIEWSTATE", hidden("__VIEWSTATE") }, { "__EVENTVALIDATION", hidden("__EVENTVALIDATION") },
+            { "__EVENTTARGET", "ButtonSearch" }, { "Textbox1", "中文 分词" }, { "Button1", "搜索" } })).Result;
         Assert.Equal(HttpStatusCode.Found, response.StatusCode);
         Assert.Equal("/Search.aspx?so=" + System.Web.HttpUtility.UrlEncode("中文 分词"), response.Headers.Location.OriginalString);
     }
