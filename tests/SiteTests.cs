@@ -103,11 +103,14 @@ public class SiteTests : IClassFixture<SiteFixture>
     }
 
     [Fact]
-    public void RefusedRequestEndsOnTheErrorPage()
+    public void RefusedRequestOrFailedSearchEndsOnTheErrorPage()
     {
         HttpResponseMessage response = client.GetAsync("Search.aspx?so=%3Cscript%3E").Result;
         Assert.Equal(HttpStatusCode.Found, response.StatusCode);
         Assert.StartsWith("/ShowErr.aspx", response.Headers.Location.OriginalString);
         Assert.Contains("处理您的请求时出错了", Get(response.Headers.Location.OriginalString.Substring(1)));
+        // A query with no words cannot be parsed: the search fails and the error page says so.
+        response = client.GetAsync("Search.aspx?so=" + Uri.EscapeDataString("，。")).Result;
+        Assert.StartsWith("/ShowErr.aspx", response.Headers.Location.OriginalString);
     }
 }

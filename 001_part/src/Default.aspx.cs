@@ -154,12 +154,13 @@ public partial class _Default : System.Web.UI.Page
      
      private void search()  
      {  
+         IndexSearcher searcher = null;  
          try  
          {  
              _nIndex = 0;  
              DateTime start = DateTime.Now;   
              string path = Server.MapPath("index");  
-             IndexSearcher searcher = new IndexSearcher(path);  
+             searcher = new IndexSearcher(path);  
              string querystr = "";   
              querystr = GetKeyWordsSplitBySpace(Query, new Lucene.Net.Analysis.KTDictSeg.KTDictSegTokenizer());  
              // query contents  
@@ -226,6 +227,9 @@ public partial class _Default : System.Web.UI.Page
          }  
          catch (Exception)   
          {  
+             // The searcher is closed and the error is passed on to the error page.
+             if (searcher != null) { searcher.Close(); }  
+             throw;  
          }  
      }  
      public static string GetKeyWordsSplitBySpace(string keywords,Lucene.Net.Analysis.KTDictSeg.KTDictSegTokenizer ktTokenizer)  
