@@ -17,16 +17,19 @@ public class SpiderTests
         listener.Start();
         Task.Run(() =>
         {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 HttpListenerContext context = listener.GetContext();
                 byte[] page = Encoding.GetEncoding("GB2312").GetBytes("<p>网络爬虫</p>");
+                context.Response.ContentLength64 = page.Length;
                 context.Response.OutputStream.Write(page, 0, page.Length);
                 context.Response.Close();
             }
         });
         Assert.Equal("<p>网络爬虫</p>", spider_Getinside.GetHtml(url, "gb2312"));
         Assert.Equal("<p>网络爬虫</p>", spider_Getinside.GetHtml(url, "no-such-encoding"));
+        // A third fetch times out unless the first two gave their connections back.
+        Assert.Equal("<p>网络爬虫</p>", spider_Getinside.GetHtml(url, "gb2312"));
         listener.Stop();
     }
 

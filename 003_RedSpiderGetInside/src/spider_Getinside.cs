@@ -23,19 +23,35 @@ namespace Red_Spider_GetInside
 
             System.Net.WebRequest request = System.Net.WebRequest.Create(url);
 
-            Wrs = request.GetResponse();
+            try
+            {
 
-            smm = Wrs.GetResponseStream();
+                Wrs = request.GetResponse();
 
-            // An unknown encoding name makes GetEncoding throw; the reader then falls back to
-            // GB2312 instead of failing.
-            try { Srd = new StreamReader(smm, Encoding.GetEncoding(bm)); }
+                smm = Wrs.GetResponseStream();
 
-            catch (Exception) { Srd = new StreamReader(smm, Encoding.GetEncoding("GB2312")); }
+                // An unknown encoding name makes GetEncoding throw; the reader then falls back to
+                // GB2312 instead of failing.
+                try { Srd = new StreamReader(smm, Encoding.GetEncoding(bm)); }
 
-            string htmlCode = Srd.ReadToEnd();
+                catch (Exception) { Srd = new StreamReader(smm, Encoding.GetEncoding("GB2312")); }
 
-            return htmlCode;
+                string htmlCode = Srd.ReadToEnd();
+
+                return htmlCode;
+
+            }
+
+            finally
+            {
+
+                if (Srd != null) Srd.Close();
+
+                if (smm != null) smm.Close();
+
+                if (Wrs != null) Wrs.Close();
+
+            }
 
         }
 
