@@ -13,12 +13,12 @@ using Xunit;
 // Indexes tests/docs.tsv with the indexer stand-in and starts the site with the README's start script.
 public class SiteFixture : IDisposable
 {
-    public static readonly string Part = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_part"));
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
     public readonly HttpClient Client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromMinutes(2) };
 
     public SiteFixture()
     {
-        Indexer.Main(new[] { Path.Combine(Part, "../tests/docs.tsv"), Path.Combine(Part, "src/index") });
+        Indexer.Main(new[] { Path.Combine(Root, "tests/docs.tsv"), Path.Combine(Root, "index") });
         int port = FreePort();
         Script("start", "PORT=" + port + " FCGI_PORT=" + FreePort());
         Client.BaseAddress = new Uri("http://127.0.0.1:" + port + "/");
@@ -40,7 +40,7 @@ public class SiteFixture : IDisposable
 
     static void Script(string arg, string env)
     {
-        Process.Start(new ProcessStartInfo("sh", "-c \"" + env + " ./start.sh " + arg + "\"") { WorkingDirectory = Part, UseShellExecute = false }).WaitForExit();
+        Process.Start(new ProcessStartInfo("sh", "-c \"" + env + " ./start.sh " + arg + "\"") { WorkingDirectory = Root, UseShellExecute = false }).WaitForExit();
     }
 
     public void Dispose() { Script("stop", ""); }

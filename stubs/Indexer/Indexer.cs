@@ -1,6 +1,6 @@
 // Stand-in for the crawler's indexing program, which is not among these files: writes the index that
 // the search page reads from a UTF-8 tab-separated file, one document a line: title, content, URL, time.
-// Usage: mono Indexer.exe docs.tsv 001_part/src/index
+// Usage: mono Indexer.exe docs.tsv index
 using System.IO;
 using System.Text;
 using Lucene.Net.Analysis.Cn.Smart;

@@ -10,8 +10,8 @@ fi
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-$((PORT + 1))}
 mkdir -p "$run"
-fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:$FCGI_PORT >"$run/mono.log" 2>&1 &
+fastcgi-mono-server4 /applications=/:"$PWD" /socket=tcp:127.0.0.1:$FCGI_PORT >"$run/mono.log" 2>&1 &
 echo $! >"$run/mono.pid"
-sed -e "s|RUN|$run|g; s|SITE|$PWD/src|g; s|FCGI_PORT|$FCGI_PORT|g; s|PORT|$PORT|g" nginx.conf >"$run/nginx.conf"
+sed -e "s|RUN|$run|g; s|SITE|$PWD|g; s|FCGI_PORT|$FCGI_PORT|g; s|PORT|$PORT|g" nginx.conf >"$run/nginx.conf"
 nginx -e "$run/error.log" -c "$run/nginx.conf" || exit 1
 echo "http://127.0.0.1:$PORT/"
