@@ -161,8 +161,7 @@ public partial class _Default : System.Web.UI.Page
              DateTime start = DateTime.Now;   
              string path = Server.MapPath("index");  
              searcher = new IndexSearcher(path);  
-             string querystr = "";   
-             querystr = GetKeyWordsSplitBySpace(Query, new Lucene.Net.Analysis.KTDictSeg.KTDictSegTokenizer());  
+             string querystr = GetKeyWordsSplitBySpace(Query, new Lucene.Net.Analysis.KTDictSeg.KTDictSegTokenizer());  
              // query contents  
              QueryParser queryparser = new QueryParser("J_msgContent_bai", new Lucene.Net.Analysis.KTDictSeg.KTDictSegAnalyzer(true));  
              Query query = queryparser.Parse(querystr);  
@@ -214,7 +213,6 @@ public partial class _Default : System.Web.UI.Page
                  row["J_addtime_bai"] = doc.Get("J_addtime_bai");  
                  row["J_msgContent_bai"] = doc.Get("J_msgContent_bai");  
                  row["J_msgContent_bai"] = highlighter.GetBestFragment(querystr, row["J_msgContent_bai"].ToString());  
-                 string tem = doc.Get("J_msgContent_bai");  
                  Results.Rows.Add(row);  
               }  
              searcher.Close();   
@@ -304,7 +302,7 @@ public partial class _Default : System.Web.UI.Page
          if (active)   
          {   
              // The query is URL-encoded so spaces and other characters survive in the link.
-             return "<a href=\"Search.aspx?so=" + HttpUtility.UrlEncode(Query.ToString()) +"&start="+ start + "\">" + "[" + number + "]</a>";   
+             return "<a href=\"Search.aspx?so=" + HttpUtility.UrlEncode(Query) +"&start="+ start + "\">" + "[" + number + "]</a>";   
               
          }   
          else   
