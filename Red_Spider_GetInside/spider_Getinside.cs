@@ -36,9 +36,7 @@ namespace Red_Spider_GetInside
 
                 catch (Exception) { Srd = new StreamReader(smm, Encoding.GetEncoding("GB2312")); }
 
-                string htmlCode = Srd.ReadToEnd();
-
-                return htmlCode;
+                return Srd.ReadToEnd();
 
             }
 
@@ -120,15 +118,13 @@ namespace Red_Spider_GetInside
 
             // Matches zz followed by one or more non-'>' characters up to the next '<'; with no
             // match, Value is "" and "" is returned.
-            string Test = zz + "[^>]+<";
+            string pattern = zz + "[^>]+<";
 
-            Regex reg = new Regex(Test);
+            Regex reg = new Regex(pattern);
 
             Match mth = reg.Match(Htmlcode);
 
-            string Enetr = mth.Value.Replace(zz, "");
-
-            return Enetr.Replace("<", "");
+            return mth.Value.Replace(zz, "").Replace("<", "");
 
 
 
@@ -140,9 +136,7 @@ namespace Red_Spider_GetInside
 
         {
 
-            string qqqww = Htmlcode.Replace(paichu, "");
-
-            return qqqww;
+            return Htmlcode.Replace(paichu, "");
 
         }
 
@@ -152,9 +146,7 @@ namespace Red_Spider_GetInside
 
         {
 
-            string qqqww = Htmlcode.Replace(ttq, tth);
-
-            return qqqww;
+            return Htmlcode.Replace(ttq, tth);
 
         }
 
